@@ -117,6 +117,7 @@ public class MainMenus : MonoBehaviour
 		} else {
 			GameContants.currentLevel = 0;
 		}
+		showLevel ();
 	}
 
 	public void PrevLevel ()
@@ -133,6 +134,7 @@ public class MainMenus : MonoBehaviour
 
 			GameContants.currentLevel = GameContants.currentLevel - 1;
 		}
+		showLevel ();
 
 	}
 
@@ -154,7 +156,7 @@ public class MainMenus : MonoBehaviour
 		if (!GameContants.UnlockedVehiclesStatus [GameContants.currentVehicle]) {
 			vehicleLock.SetActive (true);
 		} else {
-			vehicleLock.SetActive (true);
+			vehicleLock.SetActive (false);
 		}
 
 		vehicleSelectionMenu.SetActive (true);
@@ -210,7 +212,7 @@ public class MainMenus : MonoBehaviour
 				GameContants.UnlockedVehiclesStatus [GameContants.currentVehicle] = true;
 
 
-				coinsRequiredForBuyVehicle.text = "" + GameContants.coinsInHand;
+				cointInHandTxt.text = "" + GameContants.coinsInHand;
 
 				vehicleLock.SetActive (false);
 				coinsRequiredForBuyVehicle.transform.parent.gameObject.SetActive (false);

@@ -1,0 +1,80 @@
+// Stand-in for the waypoint package (SWS): a path of waypoints and a mover that walks it.
+using UnityEngine;
+
+namespace SWS
+{
+	public class PathManager : MonoBehaviour
+	{
+		public Transform[] waypoints;
+	}
+
+	public class splineMove : MonoBehaviour
+	{
+		public float speed = 5;
+		public PathManager pathContainer;
+		public int startPoint;
+		public bool reverse;
+		public bool onStart;
+		// What the scene hooked to the path's end: a method of a component, as a path event.
+		public MonoBehaviour endReceiver;
+		public string endMethod;
+		int next;
+		bool moving, paused;
+		float resumeAt;
+
+		void Start()
+		{
+			if (onStart)
+				StartMove();
+		}
+
+		public void SetPath(PathManager path)
+		{
+			pathContainer = path;
+			StartMove();
+		}
+
+		/// <summary>Starts at the start point, or at the last waypoint when going in reverse.</summary>
+		public void StartMove()
+		{
+			int first = reverse ? pathContainer.waypoints.Length - 1 : startPoint;
+			transform.position = pathContainer.waypoints[first].position;
+			next = first + (reverse ? -1 : 1);
+			moving = true;
+			paused = false;
+		}
+
+		/// <summary>Zero seconds pause until Resume.</summary>
+		public void Pause(float seconds)
+		{
+			paused = true;
+			resumeAt = seconds > 0 ? Time.time + seconds : float.MaxValue;
+		}
+
+		public void Resume() { paused = false; }
+
+		void Update()
+		{
+			if (paused && Time.time >= resumeAt)
+				paused = false;
+			if (!moving || paused)
+				return;
+			var waypoints = pathContainer.waypoints;
+			if (next >= 0 && next < waypoints.Length) {
+				Vector3 d = waypoints[next].position - transform.position;
+				float move = speed * Time.deltaTime;
+				if (d.magnitude > move) {
+					transform.position = transform.position + d * (move / d.magnitude);
+					return;
+				}
+				transform.position = waypoints[next].position;
+				next += reverse ? -1 : 1;
+				if (next >= 0 && next < waypoints.Length)
+					return;
+			}
+			moving = false;
+			if (endReceiver != null)
+				Host.Send(endReceiver, endMethod);
+		}
+	}
+}
