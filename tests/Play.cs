@@ -41,8 +41,9 @@ public abstract class Play
 
 	protected static void InGame()
 	{
-		Do("MainMenus.PlayGame", "MainMenus.SelectVehicle", "wait 1");
-		Assert.Equal("GamePlay", Host.sceneName);
+		Do("MainMenus.PlayGame", "MainMenus.SelectVehicle");
+		while (Host.sceneName != "GamePlay")
+			Host.Step();
 	}
 
 	// The engine started and the opening job's pop-up closed.
