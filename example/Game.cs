@@ -42,7 +42,9 @@ public static class Game
 		string said = "";
 		switch (words[0]) {
 		case "key":
-			Host.Step(Enum.Parse<KeyCode>(arg));
+			if (!Enum.TryParse(arg, out KeyCode key))
+				return "no key named " + arg;
+			Host.Step(key);
 			break;
 		case "wait":
 			Wait(float.Parse(arg));
@@ -99,7 +101,12 @@ public static class Game
 			Type type = m.GetParameters()[0].ParameterType;
 			args = new[] { type == typeof(GameObject) ? Find(arg) : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture) };
 		}
-		m.Invoke(component, args);
+		try {
+			m.Invoke(component, args);
+		} catch (TargetInvocationException e) {
+			// As the engine does, a script's exception is logged and the game goes on.
+			Debug.Log(e.InnerException);
+		}
 		return null;
 	}
 
