@@ -74,10 +74,8 @@ public static class Scenes
 		var manager = sound.AddComponent<SoundManager>();
 		manager.musicAudioSource = sound.AddComponent<AudioSource>();
 		manager.soundAudioSource = sound.AddComponent<AudioSource>();
-		var clips = Assets<AudioClip>("Clip", 7);
-		string[] clipNames = { "MainMenuMusic", "GamePlayMusic", "ButtonSound", "LevelCompleteSound", "LevelFailSound", "DoorOpenSound", "DoorCloseSound" };
-		for (int i = 0; i < clips.Length; i++)
-			clips[i].name = clipNames[i];
+		var clips = new[] { "MainMenuMusic", "GamePlayMusic", "ButtonSound", "LevelCompleteSound", "LevelFailSound", "DoorOpenSound", "DoorCloseSound" }
+			.Select(n => new AudioClip { name = n }).ToArray();
 		manager.mainMenuMusic = clips[0];
 		manager.gamePlayMusic = clips[1];
 		manager.buttonSound = clips[2];

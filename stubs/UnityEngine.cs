@@ -95,8 +95,6 @@ namespace UnityEngine
 		{
 			return Host.live.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
 		}
-
-		public override string ToString() { return name; }
 	}
 
 	public class GameObject : Object
