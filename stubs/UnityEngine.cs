@@ -265,7 +265,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal float until;
 		internal int frame;
-		internal Coroutine waitFor;
 		internal bool done;
 	}
 
@@ -360,7 +359,7 @@ namespace UnityEngine
 			foreach (var c in coroutines.ToList()) {
 				if (c.done || c.owner.destroyed || !c.owner.gameObject.activeInHierarchy)
 					coroutines.Remove(c);
-				else if (c.frame < frame && Time.time >= c.until && (c.waitFor == null || c.waitFor.done))
+				else if (c.frame < frame && Time.time >= c.until)
 					Advance(c);
 			}
 			Each("LateUpdate");
@@ -499,7 +498,6 @@ namespace UnityEngine
 			object y = c.routine.Current;
 			c.frame = frame;
 			c.until = y is WaitForSeconds w ? Time.time + w.seconds : 0;
-			c.waitFor = y as Coroutine;
 		}
 	}
 }
