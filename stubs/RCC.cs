@@ -52,6 +52,6 @@ public class RCC_MobileButtons : MonoBehaviour
 
 public class RCC_Camera : MonoBehaviour
 {
-	public enum CameraMode { TPS, FPS }
+	public enum CameraMode { TPS }
 	public CameraMode cameraMode;
 }

@@ -20,7 +20,6 @@ namespace SWS
 		public string endMethod;
 		int next;
 		bool moving, paused;
-		float resumeAt;
 
 		void Start()
 		{
@@ -44,19 +43,13 @@ namespace SWS
 			paused = false;
 		}
 
-		/// <summary>Zero seconds pause until Resume.</summary>
-		public void Pause(float seconds)
-		{
-			paused = true;
-			resumeAt = seconds > 0 ? Time.time + seconds : float.MaxValue;
-		}
+		/// <summary>Pauses until Resume.</summary>
+		public void Pause(float seconds) { paused = true; }
 
 		public void Resume() { paused = false; }
 
 		void Update()
 		{
-			if (paused && Time.time >= resumeAt)
-				paused = false;
 			if (!moving || paused)
 				return;
 			var waypoints = pathContainer.waypoints;

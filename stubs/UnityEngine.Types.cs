@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine's small types: math, time, input, settings store, physics parts,
-// animation, audio and asset placeholders. Plain: nothing is drawn or heard.
+// Stand-in for the Unity engine's small types: math, Random, Debug, time, input, Screen and
+// Application, the settings store, Camera, physics parts, animation, audio, asset placeholders,
+// the async scene load and the Header attribute; UI Text and Image, SceneManager, NavMeshAgent
+// and the empty SocialPlatforms placeholder. Plain: nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
 
@@ -150,7 +152,7 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; }
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal int scene;
 		internal float wait = 0.5f;

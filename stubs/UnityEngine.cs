@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
+			var copy = new GameObject(source.name);
 			copy.tag = source.tag;
 			copy.active = source.active;
 			copy.transform.SetParent(parent, false);
@@ -184,8 +184,8 @@ namespace UnityEngine
 				if (on == value)
 					return;
 				on = value;
-				if (awoken && gameObject.activeInHierarchy)
-					Host.Send(this, value ? "OnEnable" : "OnDisable");
+				if (value && awoken && gameObject.activeInHierarchy)
+					Host.Send(this, "OnEnable");
 			}
 		}
 	}
@@ -251,15 +251,13 @@ namespace UnityEngine
 
 	public class RectTransform : Transform { }
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class Coroutine : YieldInstruction
+	public class Coroutine
 	{
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
@@ -431,11 +429,8 @@ namespace UnityEngine
 			foreach (var b in tree.SelectMany(o => o.components).OfType<Behaviour>().ToList()) {
 				if (on && suspend == 0)
 					Wake(b);
-				else if (!on && b.awoken) {
-					if (b.enabled)
-						Send(b, "OnDisable");
+				else if (!on && b.awoken)
 					coroutines.RemoveAll(c => c.owner == b);
-				}
 			}
 		}
 

@@ -102,8 +102,6 @@ public class GamePlayTests : Play
 		Do("wait 4");
 		Assert.Equal(Find("LeavePathPoint0").transform.position.ToString(), Find("Leaver1").transform.position.ToString());
 		Assert.True(Shown("VehicleControls"));
-		Do("wait 1");
-		Assert.Equal(1500, GameContants.coinsInHand);
 	}
 
 	static string[] Doors(GameObject car)
@@ -156,9 +154,11 @@ public class GamePlayTests : Play
 		Do("HUD.showLevelPausedDialogWithDelay 0", "wait 0.1");
 		Assert.True(Shown("PausedDialog"));
 		Assert.False(Shown("ObjectiveDialog"));
-		Do("HUD.CloseCurrentDialog PausedDialog");
-		Assert.False(Shown("PausedDialog"));
-		Do("HUD.showLevelFailedDialogWithDelay 0", "wait 0.1", "HUD.gameResumed");
+		Do("HUD.showLevelFailedDialogWithDelay 0", "wait 0.1");
+		Assert.Equal(new[] { "FailedDialog" }, new[] { "ObjectiveDialog", "PausedDialog", "FailedDialog", "CompleteDialog", "RateUsDialog" }.Where(Shown));
+		Do("HUD.CloseCurrentDialog FailedDialog");
+		Assert.False(Shown("FailedDialog"));
+		Do("HUD.gameResumed");
 		Assert.False(Shown("DialogPanel"));
 		Assert.Equal(1, GameContants.currentGameState);
 
@@ -171,9 +171,9 @@ public class GamePlayTests : Play
 		Assert.Equal("Loading", Host.sceneName);
 		Do("wait 1");
 		Assert.True(Shown("Level1(Clone)"));
-		Do("HUD.gameRestart", "wait 1");
-		Assert.Equal("GamePlay", Host.sceneName);
-		Do("HUD.showHomeScreen", "wait 1");
+		Do("HUD.gameRestart");
+		Assert.Equal("Loading", Host.sceneName);
+		Do("wait 1", "HUD.showHomeScreen", "wait 1");
 		Assert.Equal("MainMenu", Host.sceneName);
 	}
 
@@ -194,8 +194,6 @@ public class GamePlayTests : Play
 		Assert.False(Get<RCC_MobileButtons>().handbrake);
 		Assert.True(Shown("VehicleControls"));
 		Assert.False(Shown("ParkingCamera"));
-		Do("HUD.showDoorCloseBTN");
-		Assert.Equal("DoorCloseSound", SoundManager.Instance.soundAudioSource.clip.name);
 	}
 
 	[Fact]

@@ -20,9 +20,12 @@ public class MenuTests : Play
 		Assert.Equal("LevelNumber0", Sprite(menus.levels.transform.GetChild(1).gameObject));
 		Assert.Equal(0, Count("Chartboost"));
 
+		// Level 0 done, the picker opens on level 1.
 		InGame();
-		Do("HUD.showHomeScreen", "wait 1");
+		Do("HUD.showLevelCompleteDialogWithDelay 0", "wait 0.1", "HUD.showHomeScreen", "wait 1");
 		Assert.Equal("MainMenu", Host.sceneName);
+		Assert.Equal(1, GameContants.currentLevel);
+		Assert.Equal("LevelNumber1", Sprite(Get<MainMenus>().levels.transform.GetChild(1).gameObject));
 		Assert.Same(sound, SoundManager.Instance);
 		Assert.Single(Host.Objects, o => o.name == "SoundManager");
 		Assert.Single(Host.Objects, o => o.name == "AdsManager");
@@ -101,7 +104,7 @@ public class MenuTests : Play
 		Assert.Equal(1, GameContants.currentLevel);
 		Assert.True(Shown("vehicleSelectionMenu"));
 		Assert.False(Shown("vehicleLock"));
-		Do("MainMenus.NextVehicle", "MainMenus.SelectLevel");
+		Do("MainMenus.NextVehicle", "vehicleLock.SetActive false", "MainMenus.SelectLevel");
 		Assert.True(Shown("vehicleLock"));
 	}
 

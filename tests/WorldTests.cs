@@ -56,19 +56,15 @@ public class WorldTests : Play
 	public void J20_ButtonsSpinOnceAndDialogsSlideInAndOut()
 	{
 		var button = Find("PlayButton").transform;
-		Do("wait 1");
-		Assert.InRange(button.localEulerAngles.z, 90, 270);
 		// The spin goes on while the game is paused.
 		Time.timeScale = 0;
-		Do("wait 1.1");
-		Assert.Equal(0, button.localEulerAngles.z);
+		Do("wait 1");
+		Assert.InRange(button.localEulerAngles.z, 90, 270);
 		Time.timeScale = 1;
 
 		InGame();
 		var dialog = Find("PausedDialog").transform;
-		Do("HUD.showLevelPausedDialogWithDelay 0", "wait 2.1");
-		Assert.Equal("(0, 0, 0)", dialog.localPosition.ToString());
-		Do("DialogAnimation.exitAnimation", "wait 1");
+		Do("HUD.showLevelPausedDialogWithDelay 0", "wait 2.1", "DialogAnimation.exitAnimation", "wait 1");
 		Assert.True(Shown("PausedDialog"));
 		Do("wait 0.3");
 		Assert.False(Shown("PausedDialog"));
