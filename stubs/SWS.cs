@@ -54,13 +54,12 @@ namespace SWS
 				return;
 			var waypoints = pathContainer.waypoints;
 			if (next >= 0 && next < waypoints.Length) {
-				Vector3 d = waypoints[next].position - transform.position;
+				Vector3 target = waypoints[next].position;
 				float move = speed * Time.deltaTime;
-				if (d.magnitude > move) {
-					transform.position = transform.position + d * (move / d.magnitude);
+				bool arrived = Vector3.Distance(transform.position, target) <= move;
+				transform.position = Vector3.MoveTowards(transform.position, target, move);
+				if (!arrived)
 					return;
-				}
-				transform.position = waypoints[next].position;
 				next += reverse ? -1 : 1;
 				if (next >= 0 && next < waypoints.Length)
 					return;

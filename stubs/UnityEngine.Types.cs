@@ -17,6 +17,14 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+
+		// One step toward the target, landing on it when it is within reach; the movers share it.
+		internal static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistance)
+		{
+			Vector3 d = target - current;
+			return d.magnitude <= maxDistance ? target : current + d * (maxDistance / d.magnitude);
+		}
+
 		public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
 	}
 
@@ -220,9 +228,7 @@ namespace UnityEngine.AI
 		{
 			if (destination == null)
 				return;
-			Vector3 d = destination.Value - transform.position;
-			float move = speed * Time.deltaTime;
-			transform.position = d.magnitude <= move ? destination.Value : transform.position + d * (move / d.magnitude);
+			transform.position = Vector3.MoveTowards(transform.position, destination.Value, speed * Time.deltaTime);
 		}
 	}
 }
