@@ -104,11 +104,6 @@ public class GamePlayTests : Play
 		Assert.True(Shown("VehicleControls"));
 	}
 
-	static string[] Doors(GameObject car)
-	{
-		return car.GetComponent<VehicleController>().doors.Select(d => d.GetComponent<Animator>().runtimeAnimatorController.name).ToArray();
-	}
-
 	[Fact]
 	public void J14_ADropOffOfAPassengerJobOpensItsScenes()
 	{

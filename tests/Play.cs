@@ -39,6 +39,12 @@ public abstract class Play
 	protected static string Sprite(GameObject button) { return button.GetComponent<Image>().sprite.name; }
 	protected int Count(string line) { return log.ToString().Split('\n').Count(l => l.Contains(line)); }
 
+	// The animator controller on each of the vehicle's doors.
+	protected static string[] Doors(GameObject car)
+	{
+		return car.GetComponent<VehicleController>().doors.Select(d => d.GetComponent<Animator>().runtimeAnimatorController.name).ToArray();
+	}
+
 	protected static void InGame()
 	{
 		Do("MainMenus.PlayGame", "MainMenus.SelectVehicle");

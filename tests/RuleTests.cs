@@ -48,7 +48,7 @@ public class RuleTests : Play
 		var vehicle = Find("Car0").GetComponent<VehicleController>();
 		vehicle.doors = vehicle.doors.Take(3).ToArray();
 		vehicle.OpenDoors();
-		Assert.Equal(new[] { "DoorOpenLeft", "DoorOpenRight", "DoorOpenRight" }, vehicle.doors.Select(d => d.GetComponent<UnityEngine.Animator>().runtimeAnimatorController.name));
+		Assert.Equal(new[] { "DoorOpenLeft", "DoorOpenRight", "DoorOpenRight" }, Doors(vehicle.gameObject));
 	}
 
 	[Fact]
