@@ -206,7 +206,7 @@ public static class Scenes
 			vehicle.vehicleBodyMtr = material;
 			var seats = Make("SeatPaths", car);
 			vehicle.vehicleEneterencePaths = seats.transform;
-			for (int s = 0; s < 2; s++) {
+			for (int s = 0; s < 3; s++) {
 				var seat = Make("Seat" + s, seats);
 				seat.AddComponent<PathManager>().waypoints = new[] { Make("Step", seat, true, 2, 0, s).transform, Make("Place", seat, true, 0.5f, 0, s).transform };
 			}

@@ -14,14 +14,13 @@ public static class GameContants {
     };
 
     /// <summary>
-    /// All three members equal 0, so they cannot tell keys apart as int values and only their names
-    /// differ.
+    /// Each member has its own value, so each names its own saved key.
     /// </summary>
     public enum PlayPrefNames
     {
         UNLOCK_LEVEL = 0,
-        UNLOCK_VEHICLE = 0,
-        COINS_IN_HAND = 0
+        UNLOCK_VEHICLE = 1,
+        COINS_IN_HAND = 2
     };
 
     public static bool isPrefInitialized = false;

@@ -90,7 +90,7 @@ public class HUD : MonoBehaviour
 	{
 		// State 0 is set while a dialog is up; gameResumed sets it back to 1.
 		GameContants.currentGameState = 0;
-		StartCoroutine(showDialogWithDelay(0.0f, Dialogs.Objective));
+		StartCoroutine(showDialogWithDelay(delay, Dialogs.Objective));
 	}
 
 	public void showLevelPausedDialogWithDelay(float delay)
@@ -98,25 +98,25 @@ public class HUD : MonoBehaviour
 		SoundManager.Instance.PlaySound (0);
 
 		GameContants.currentGameState = 0;
-		StartCoroutine(showDialogWithDelay(0.0f, Dialogs.Paused));
+		StartCoroutine(showDialogWithDelay(delay, Dialogs.Paused));
 	}
 
 	public void showLevelFailedDialogWithDelay(float delay)
 	{
 		GameContants.currentGameState = 0;
-		StartCoroutine(showDialogWithDelay(0.0f, Dialogs.Failed));
+		StartCoroutine(showDialogWithDelay(delay, Dialogs.Failed));
 	}
 
 	public void showLevelCompleteDialogWithDelay(float delay)
 	{
 		GameContants.currentGameState = 0;
-		StartCoroutine(showDialogWithDelay(0.0f, Dialogs.Complete));
+		StartCoroutine(showDialogWithDelay(delay, Dialogs.Complete));
 	}
 
 	public void showLevelRateUsDialogWithDelay(float delay)
 	{
 		GameContants.currentGameState = 0;
-		StartCoroutine(showDialogWithDelay(0.0f, Dialogs.RateUs));
+		StartCoroutine(showDialogWithDelay(delay, Dialogs.RateUs));
 	}
 
 	/// <summary>
@@ -200,7 +200,7 @@ public class HUD : MonoBehaviour
 		{
 			GameContants.UnlockedLevel++;
 			GameContants.coinsInHand += 500;
-			PlayerPrefs.SetInt (""+GameContants.PlayPrefNames.UNLOCK_LEVEL, GameContants.coinsInHand);
+			PlayerPrefs.SetInt (""+GameContants.PlayPrefNames.COINS_IN_HAND, GameContants.coinsInHand);
 			PlayerPrefs.SetInt (""+GameContants.PlayPrefNames.UNLOCK_LEVEL,GameContants.UnlockedLevel);
 			PlayerPrefs.Save ();
 		}

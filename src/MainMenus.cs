@@ -45,8 +45,6 @@ public class MainMenus : MonoBehaviour
 
 	void Start ()
     {
-		PlayerPrefs.DeleteAll ();
-
 		mainMenu.SetActive (true);
       
 		if (!GameContants.isPrefInitialized) {
@@ -59,7 +57,7 @@ public class MainMenus : MonoBehaviour
 				GameContants.UnlockedVehiclesStatus [a] = PlayerPrefs.GetInt ("" + GameContants.PlayPrefNames.UNLOCK_LEVEL + a, 0) == 0 ? false : true;
 			}
             Debug.Log("CL:"+GameContants.UnlockedLevel);
-			GameContants.coinsInHand = PlayerPrefs.GetInt ("" + GameContants.PlayPrefNames.UNLOCK_LEVEL, 500);
+			GameContants.coinsInHand = PlayerPrefs.GetInt ("" + GameContants.PlayPrefNames.COINS_IN_HAND, 500);
 
 			cointInHandTxt.text = ""+GameContants.coinsInHand;
 			PlayerPrefs.Save ();
@@ -201,7 +199,7 @@ public class MainMenus : MonoBehaviour
 				GameContants.coinsInHand -= vehiclePrice;
 
 				//Save Cars....
-				string key1 = "" + GameContants.PlayPrefNames.UNLOCK_LEVEL;
+				string key1 = "" + GameContants.PlayPrefNames.COINS_IN_HAND;
 				string key2 = "" + GameContants.PlayPrefNames.UNLOCK_LEVEL + GameContants.currentVehicle;
 				PlayerPrefs.SetInt (key1, GameContants.coinsInHand);
 				PlayerPrefs.SetInt (key2, 1);
@@ -257,6 +255,8 @@ public class MainMenus : MonoBehaviour
 		} else if (levelSelectionMenu.activeSelf) {
 			AdsManager.Instance.showChartBoostInterstitial ();
 			mainMenu.SetActive (true);
+			levelSelectionMenu.SetActive (false);
+			vehicleSelectionMenu.SetActive (false);
 		} else if (vehicleSelectionMenu.activeSelf) {
 			mainMenu.SetActive (true);
 			vehicleSelectionMenu.SetActive (false);

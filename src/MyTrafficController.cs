@@ -19,8 +19,8 @@ public class MyTrafficController : MonoBehaviour
 
 	void Start ()
 	{
-		StartCoroutine (ManageFootPathTraffic ());
 		footPathDelay = new WaitForSeconds (DelayForFootPathTraffic);
+		StartCoroutine (ManageFootPathTraffic ());
 	}
 
 	IEnumerator ManageFootPathTraffic ()

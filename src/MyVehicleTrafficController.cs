@@ -16,8 +16,8 @@ public class MyVehicleTrafficController : MonoBehaviour
 
 	void Start ()
 	{
-		StartCoroutine (ManageFootPathTraffic ());
 		footPathDelay = new WaitForSeconds (DelayForFootPathTraffic);
+		StartCoroutine (ManageFootPathTraffic ());
 	}
 
 	void Update ()

@@ -84,9 +84,9 @@ public class ParkingController : MonoBehaviour
 		if (isVehicleStayInParking) {
 			if (other.tag == "Vehicle") {
 
-				// This runs once per vehicle collider inside, each physics step. With two
-				// colliders inside, the timer therefore grows twice per step.
-				currentStayTime += Time.deltaTime;
+				// This runs once per vehicle collider inside, each physics step, so each adds its
+				// share and together they add one step's time.
+				currentStayTime += Time.deltaTime / triggerCounter;
 				if (mHUD != null) {
 					mHUD.FilledParkingSprite (currentStayTime, timeRequiredForParkingStay);
 				} else {

@@ -61,9 +61,9 @@ public class VehicleController : MonoBehaviour
 	public SWS.PathManager getInSideTheVehiclePath()
 	{
 		while (true) {
-			// The int maximum is exclusive, so only seat 0 or 1 is picked. The loop ends only when
-			// it finds one of those two free.
-			randIndex = Random.Range (0, 2);
+			// The int maximum is exclusive, so any seat index is picked. The loop ends when it finds
+			// a free one.
+			randIndex = Random.Range (0, ocupiedSeatList.Length);
 			if (!ocupiedSeatList [randIndex]) {
 				ocupiedSeatList [randIndex] = true;
 				break;

@@ -57,8 +57,8 @@ public class VehicleWithSWS : MonoBehaviour
 
 	void OnTriggerStay(Collider collider)
 	{
-		// Each stay call that is not a stop on a vehicle tag starts another resume coroutine.
-		if (!isVehicleStopped || !(collider.tag == "Vehicle" || collider.tag == "VehicleTraffic")) {
+		// While the car is not stopped, each stay call starts another resume coroutine.
+		if (!isVehicleStopped) {
 			isVehicleStopped = false;
 			StartCoroutine (VehicleStartAgain ());
 		} else if (isVehicleStopped && collider.tag == "VehicleTraffic") {

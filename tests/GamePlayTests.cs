@@ -66,11 +66,11 @@ public class GamePlayTests : Play
 		// One collider starts no timer; two do, and leaving early hides the meter.
 		Do("enter " + spot + " Car0Front", "wait 1");
 		Assert.False(Shown("ParkingMeter"));
-		Assert.Contains("meter 0.4", Do("enter " + spot + " Car0Rear", "wait 1"));
+		Assert.Contains("meter 0.20", Do("enter " + spot + " Car0Rear", "wait 1"));
 		Assert.False(Find(spot).transform.GetChild(2).gameObject.activeSelf);
 		Do("exit " + spot + " Car0Rear");
 		Assert.False(Shown("ParkingMeter"));
-		Do("enter " + spot + " Car0Rear", "wait 2.6");
+		Do("enter " + spot + " Car0Rear", "wait 5.1");
 
 		var car = Find("Car0");
 		Assert.True(car.GetComponent<Rigidbody>().isKinematic);

@@ -30,6 +30,11 @@ public class MenuTests : Play
 		Assert.Single(Host.Objects, o => o.name == "SoundManager");
 		Assert.Single(Host.Objects, o => o.name == "AdsManager");
 		Assert.Equal(1, Count("Chartboost interstitial shown"));
+
+		// The progress is kept for the next launch.
+		Relaunch();
+		Assert.Equal(1, GameContants.UnlockedLevel);
+		Assert.Equal("1000", Get<MainMenus>().cointInHandTxt.text);
 	}
 
 	[Fact]
@@ -72,6 +77,10 @@ public class MenuTests : Play
 		Do("wait 1");
 		Assert.Equal("GamePlay", Host.sceneName);
 		Assert.True(Shown("Car1"));
+
+		Relaunch();
+		Assert.True(GameContants.UnlockedVehiclesStatus[1]);
+		Assert.Equal("1000", Get<MainMenus>().cointInHandTxt.text);
 	}
 
 	[Fact]
@@ -121,8 +130,10 @@ public class MenuTests : Play
 		Assert.False(Host.quit);
 		Do("MainMenus.showSettingMenu", "MainMenus.closeSettingMenu");
 		Assert.False(Shown("settingMenu"));
-		Do("levelSelectionMenu.SetActive true", "mainMenu.SetActive false", "MainMenus.ExistGame");
+		Do("levelSelectionMenu.SetActive true", "mainMenu.SetActive false", "MainMenus.SelectLevel", "MainMenus.ExistGame");
 		Assert.True(Shown("mainMenu"));
+		Assert.False(Shown("levelSelectionMenu"));
+		Assert.False(Shown("vehicleSelectionMenu"));
 		Assert.Equal(1, Count("Chartboost interstitial shown"));
 
 		// The menu opens on the animated view; a switch brings the 2D background back.

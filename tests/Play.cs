@@ -19,9 +19,16 @@ public abstract class Play
 
 	protected Play()
 	{
+		PlayerPrefs.DeleteAll();
+		Console.SetError(log);
+		Relaunch();
+	}
+
+	// The game starts again as a new process would; only what it saved is kept.
+	protected static void Relaunch()
+	{
 		foreach (var f in start)
 			f.Key.SetValue(null, f.Value is Array a ? a.Clone() : f.Value);
-		Console.SetError(log);
 		Game.Boot();
 	}
 
@@ -62,6 +69,6 @@ public abstract class Play
 	// Both of the vehicle's colliders stay in the spot until it is done.
 	protected static void Park(string spot)
 	{
-		Do("enter " + spot + " Car0Front", "enter " + spot + " Car0Rear", "wait 2.6");
+		Do("enter " + spot + " Car0Front", "enter " + spot + " Car0Rear", "wait 5.1");
 	}
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 public class RuleTests : Play
@@ -39,6 +40,17 @@ public class RuleTests : Play
 		Assert.False(Shown("RateUsDialog"));
 		Do("HUD.showNextLevel", "wait 1");
 		Assert.Equal("MainMenu", UnityEngine.Host.sceneName);
+	}
+
+	[Fact]
+	public async Task PassengersTakeEverySeatOfTheVehicle()
+	{
+		InGame();
+		var vehicle = Find("Car0").GetComponent<VehicleController>();
+		// A third passenger gets the third seat, and the search for a free one ends.
+		var seats = Task.Run(() => Enumerable.Range(0, 3).Select(i => vehicle.getInSideTheVehiclePath().name).ToArray());
+		Assert.Same(seats, await Task.WhenAny(seats, Task.Delay(2000)));
+		Assert.Equal(new[] { "Seat0", "Seat1", "Seat2" }, seats.Result.OrderBy(n => n));
 	}
 
 	[Fact]

@@ -30,10 +30,12 @@ public class WorldTests : Play
 		Do("wait 2");
 		Assert.Equal(stopped, city.position.ToString());
 		Assert.False(Find("CityCarWheel0").GetComponent<Animator>().enabled);
-		Do("exit CityCar Car0Front", "wait 4.9");
+		// Another collider inside does not let it go; the opening job's pop-up stops the time a while.
+		Do("enter CityCar Pedestrian1", "wait 7.5", "MyCoroutine.PopUpHide", "wait 8");
 		Assert.Equal(stopped, city.position.ToString());
-		// The opening job's pop-up stops the time for a while.
-		Do("wait 2.6", "MyCoroutine.PopUpHide", "wait 8");
+		Do("exit CityCar Pedestrian1", "exit CityCar Car0Front", "wait 4.9");
+		Assert.Equal(stopped, city.position.ToString());
+		Do("wait 10.2");
 		Assert.NotEqual(stopped, city.position.ToString());
 		Assert.True(Find("CityCarWheel0").GetComponent<Animator>().enabled);
 
