@@ -50,7 +50,7 @@ public class RuleTests : Play
 		// A third passenger gets the third seat, and the search for a free one ends.
 		var seats = Task.Run(() => Enumerable.Range(0, 3).Select(i => vehicle.getInSideTheVehiclePath().name).ToArray());
 		Assert.Same(seats, await Task.WhenAny(seats, Task.Delay(2000)));
-		Assert.Equal(new[] { "Seat0", "Seat1", "Seat2" }, seats.Result.OrderBy(n => n));
+		Assert.Equal(new[] { "Seat0", "Seat1", "Seat2" }, (await seats).OrderBy(n => n));
 	}
 
 	[Fact]
