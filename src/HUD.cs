@@ -88,8 +88,8 @@ public class HUD : MonoBehaviour
 
 	public void showLevelObjectiveDialogWithDelay(float delay)
 	{
-		// State 0 is set while a dialog is up; gameResumed sets it back to 1.
-		GameContants.currentGameState = 0;
+		// Pause is set while a dialog is up; gameResumed sets it back to GamePlay.
+		GameContants.currentGameState = (int) GameContants.GameStates.Pause;
 		StartCoroutine(showDialogWithDelay(delay, Dialogs.Objective));
 	}
 
@@ -97,25 +97,25 @@ public class HUD : MonoBehaviour
 	{
 		SoundManager.Instance.PlaySound (0);
 
-		GameContants.currentGameState = 0;
+		GameContants.currentGameState = (int) GameContants.GameStates.Pause;
 		StartCoroutine(showDialogWithDelay(delay, Dialogs.Paused));
 	}
 
 	public void showLevelFailedDialogWithDelay(float delay)
 	{
-		GameContants.currentGameState = 0;
+		GameContants.currentGameState = (int) GameContants.GameStates.Pause;
 		StartCoroutine(showDialogWithDelay(delay, Dialogs.Failed));
 	}
 
 	public void showLevelCompleteDialogWithDelay(float delay)
 	{
-		GameContants.currentGameState = 0;
+		GameContants.currentGameState = (int) GameContants.GameStates.Pause;
 		StartCoroutine(showDialogWithDelay(delay, Dialogs.Complete));
 	}
 
 	public void showLevelRateUsDialogWithDelay(float delay)
 	{
-		GameContants.currentGameState = 0;
+		GameContants.currentGameState = (int) GameContants.GameStates.Pause;
 		StartCoroutine(showDialogWithDelay(delay, Dialogs.RateUs));
 	}
 
@@ -219,13 +219,13 @@ public class HUD : MonoBehaviour
         rateUSDialog.SetActive(true);
     }
 	/// <summary>
-	/// Closes every dialog and the shared panel and sets game state back to 1.
+	/// Closes every dialog and the shared panel and sets game state back to GamePlay.
 	/// </summary>
 	public void gameResumed()
 	{
 		SoundManager.Instance.PlaySound (0);
 
-		GameContants.currentGameState = 1;
+		GameContants.currentGameState = (int) GameContants.GameStates.GamePlay;
 		levelPausedDialog.SetActive (false);
 		levelFailedDialog.SetActive (false);
         levelObjectiveDialog.SetActive(false);
@@ -239,17 +239,17 @@ public class HUD : MonoBehaviour
 	{
 		SoundManager.Instance.PlaySound (0);
 
-		// Scene 2 is the loading scene; it loads whatever GameContants.currentScene points to.
-		SceneManager.LoadScene (2);
+		// The loading scene loads whatever GameContants.currentScene points to.
+		SceneManager.LoadScene ((int) GameContants.SceneNames.Loading);
 	}
 
 	public void showHomeScreen()
 	{
 		SoundManager.Instance.PlaySound (0);
 
-		// Scene 0 is chosen here, so the loading scene takes the player back to the main menu.
-		GameContants.currentScene = 0;
-		SceneManager.LoadScene (2);
+		// The main menu is chosen here, so the loading scene takes the player back to it.
+		GameContants.currentScene = (int) GameContants.SceneNames.MainMenu;
+		SceneManager.LoadScene ((int) GameContants.SceneNames.Loading);
 	}
 
 	public void showNextLevel()
@@ -262,9 +262,9 @@ public class HUD : MonoBehaviour
 			GameContants.currentLevel = GameContants.currentLevel + 1;
 
 		} else {
-			GameContants.currentScene = 0;
+			GameContants.currentScene = (int) GameContants.SceneNames.MainMenu;
 		}
-		SceneManager.LoadScene (2);
+		SceneManager.LoadScene ((int) GameContants.SceneNames.Loading);
 
 	}
 

@@ -183,11 +183,10 @@ public class MainMenus : MonoBehaviour
 
 		SoundManager.Instance.PlaySound (0);
 
-		// An owned vehicle starts the game: scene 1 is loaded through the loading scene, which is
-		// scene 2.
+		// An owned vehicle starts the game: GamePlay is loaded through the loading scene.
 		if (GameContants.UnlockedVehiclesStatus [GameContants.currentVehicle]) {
-			GameContants.currentScene = 1;
-			SceneManager.LoadScene (2);
+			GameContants.currentScene = (int) GameContants.SceneNames.GamePlay;
+			SceneManager.LoadScene ((int) GameContants.SceneNames.Loading);
 		} else {
 
 			// Prices are stored with thousands separators. For example, "1,500" becomes 1500. If
