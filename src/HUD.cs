@@ -215,7 +215,7 @@ public class HUD : MonoBehaviour
 
     public void showLevelRateUsDialog()
     {
-        rateUsTxt.text = "Do you want to rate us?";
+        rateUsTxt.text = GameContants.rateUsText;
         rateUSDialog.SetActive(true);
     }
 	/// <summary>

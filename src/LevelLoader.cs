@@ -13,7 +13,7 @@ public class LevelLoader : MonoBehaviour
 
 	public Transform vehiclePositions;
 
-	public Transform[] levelsArray = new Transform[10];
+	public Transform[] levelsArray = new Transform[GameContants.Total_Levels];
 
 	void Awake()
 	{

@@ -53,11 +53,11 @@ public class MainMenus : MonoBehaviour
 
 			GameContants.UnlockedLevel = PlayerPrefs.GetInt ("" + GameContants.PlayPrefNames.UNLOCK_LEVEL, 0);
 		
-			for (int a = 1; a < 3; a++) { //Enable for 3rd Vehicle
+			for (int a = 1; a < GameContants.Total_Vehicles; a++) { //Enable for 3rd Vehicle
 				GameContants.UnlockedVehiclesStatus [a] = PlayerPrefs.GetInt ("" + GameContants.PlayPrefNames.UNLOCK_LEVEL + a, 0) == 0 ? false : true;
 			}
             Debug.Log("CL:"+GameContants.UnlockedLevel);
-			GameContants.coinsInHand = PlayerPrefs.GetInt ("" + GameContants.PlayPrefNames.COINS_IN_HAND, 500);
+			GameContants.coinsInHand = PlayerPrefs.GetInt ("" + GameContants.PlayPrefNames.COINS_IN_HAND, GameContants.Default_Coins_In_Hand);
 
 			cointInHandTxt.text = ""+GameContants.coinsInHand;
 			PlayerPrefs.Save ();
@@ -109,7 +109,7 @@ public class MainMenus : MonoBehaviour
 		SoundManager.Instance.PlaySound (0);
 
 		// Wraps around from 9 to 0.
-		if (GameContants.currentLevel + 1 < 10) {
+		if (GameContants.currentLevel + 1 < GameContants.Total_Levels) {
 			GameContants.currentLevel = GameContants.currentLevel + 1;
 
 		} else {
@@ -220,7 +220,7 @@ public class MainMenus : MonoBehaviour
 	public void MoreGames ()
 	{
 		SoundManager.Instance.PlaySound (0);
-		Application.OpenURL ("https://play.google.com/store/apps/developer?id=Example+Studio");
+		Application.OpenURL (GameContants.MoreGames);
 	}
 
 	public void RateUs ()
