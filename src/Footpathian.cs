@@ -12,7 +12,7 @@ public class Footpathian : MonoBehaviour
 		if (other.tag == "NavPath" && isMoveOnRightPosition==false) 
 	    {
 			isMoveOnRightPosition = true;
-			transform.localEulerAngles = new Vector3(other.transform.localEulerAngles.x,other.transform.localEulerAngles.y,other.transform.localEulerAngles.z);
+			transform.localEulerAngles = other.transform.localEulerAngles;
 	    }
     }
 	void OnTriggerExit(Collider other)

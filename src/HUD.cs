@@ -67,8 +67,6 @@ public class HUD : MonoBehaviour
 
 		Debug.Log("My current Vehicle is :"+GameContants.currentVehicle);
 
-		var GetCarController = currentLemo[GameContants.currentVehicle].GetComponent<RCC_CarControllerV3>();
-
 		// Music track 1 is the in-game track; the main menu plays track 0.
 		SoundManager.Instance.PlayMusic (1);
 

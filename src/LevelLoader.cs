@@ -21,10 +21,7 @@ public class LevelLoader : MonoBehaviour
 
 		// Child N of vehiclePositions is the spawn point for level N, so it needs at least
 		// currentLevel + 1 children.
-		var LO = GetComponent<LevelLoader>().vehiclePositions.GetChild(GameContants.currentLevel).localPosition;
-
-
-		this.transform.localPosition = new Vector3(LO.x,LO.y,LO.z);
+		this.transform.localPosition = vehiclePositions.GetChild(GameContants.currentLevel).localPosition;
 
 		Debug.Log ("This.Transform obj name is : "+this.transform.gameObject.name);
 
@@ -32,8 +29,7 @@ public class LevelLoader : MonoBehaviour
 		// Only the chosen vehicle is activated; it takes the spawn point's rotation.
 		myLemos [GameContants.currentVehicle].SetActive (true);
 
-		var RO = GetComponent<LevelLoader>().vehiclePositions.GetChild(GameContants.currentLevel).localEulerAngles;
-		myLemos [GameContants.currentVehicle].transform.localEulerAngles = new Vector3 (RO.x,RO.y,RO.z);
+		myLemos [GameContants.currentVehicle].transform.localEulerAngles = vehiclePositions.GetChild(GameContants.currentLevel).localEulerAngles;
 
 
 		Debug.Log ("Current Vehicle name is: "+currentVehicle.gameObject.name);

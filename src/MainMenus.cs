@@ -198,10 +198,8 @@ public class MainMenus : MonoBehaviour
 				GameContants.coinsInHand -= vehiclePrice;
 
 				//Save Cars....
-				string key1 = "" + GameContants.PlayPrefNames.COINS_IN_HAND;
-				string key2 = "" + GameContants.PlayPrefNames.UNLOCK_LEVEL + GameContants.currentVehicle;
-				PlayerPrefs.SetInt (key1, GameContants.coinsInHand);
-				PlayerPrefs.SetInt (key2, 1);
+				PlayerPrefs.SetInt ("" + GameContants.PlayPrefNames.COINS_IN_HAND, GameContants.coinsInHand);
+				PlayerPrefs.SetInt ("" + GameContants.PlayPrefNames.UNLOCK_LEVEL + GameContants.currentVehicle, 1);
 				PlayerPrefs.Save ();
 
 				// The in-memory status is set after saving, so the vehicle counts as owned for the

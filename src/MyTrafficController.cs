@@ -15,7 +15,6 @@ public class MyTrafficController : MonoBehaviour
 	private Vector3 trafficDumyPath = new Vector3 (0, 0, 0);
 	private Vector3 pathPos;
 	private WaitForSeconds tempDelay = new WaitForSeconds (0.15f);
-	private Transform traffic;
 
 	void Start ()
 	{
@@ -71,7 +70,6 @@ public class MyTrafficController : MonoBehaviour
 	{
 		// Moves this parent, and every pedestrian under it, 0.5 units per second along each local
 		// axis.
-		traffic = transform;
-		traffic.Translate (Vector3.one * 0.5f * Time.deltaTime);
+		transform.Translate (Vector3.one * 0.5f * Time.deltaTime);
 	}
 }

@@ -44,7 +44,7 @@ public class ParkingController : MonoBehaviour
 			transform.GetChild(2).gameObject.SetActive (false);
 			// triggerCounter counts the vehicle-tagged colliders inside. Timing starts only when
 			// at least two are in, and it starts from zero each time that count is reached.
-			if (triggerCounter >= 2.0f) {
+			if (triggerCounter >= 2) {
 				currentStayTime = 0;
 				isVehicleStayInParking = true;
 				Debug.Log ("isVehicleStayInParking...");
@@ -65,7 +65,7 @@ public class ParkingController : MonoBehaviour
 
 			triggerCounter--;
 			// If the count drops below two, timing stops and the HUD fill shows 0 of 5.
-			if (triggerCounter < 2.0f) {
+			if (triggerCounter < 2) {
 				isVehicleStayInParking = false;
 				if (mHUD != null) {
 					mHUD.FilledParkingSprite (0, 5);
@@ -116,12 +116,12 @@ public class ParkingController : MonoBehaviour
 						// between 0 and 1 across completed spots, so 1000 coins are added on every
 						// second spot.
 						if (!done) {
-							if (myObj.GetComponent<MyCoroutine> ().myCounter == 0) {
-								myObj.GetComponent<MyCoroutine> ().myCounter = 1;
+							if (myObj.myCounter == 0) {
+								myObj.myCounter = 1;
 								Debug.Log ("My Random Function jahan generate nahin hona chahye");
 								myObj.MyRandomNumber (true); 	
-							} else if (myObj.GetComponent<MyCoroutine> ().myCounter == 1) {
-								myObj.GetComponent<MyCoroutine> ().myCounter = 0;
+							} else if (myObj.myCounter == 1) {
+								myObj.myCounter = 0;
 								Debug.Log ("My Random Function jahan generate ona chahye");
 								myObj.MyRandomNumber (false);
 						

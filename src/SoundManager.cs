@@ -137,7 +137,7 @@ public class SoundManager : MonoBehaviour {
             musicVol = 0;
             isMusicON = false;
             musicAudioSource.volume = musicVol;
-            return (int)musicVol;
+            return 0;
         }
         else
         {
