@@ -346,15 +346,15 @@ public class HUD : MonoBehaviour
         SoundManager.Instance.PlaySound(0);
 
         // TOGGLE MUSIC VOLUM....
-        int isToggle_SpriteIndex = isToggleRequrired ? 
+        int spriteIndex = isToggleRequrired ? 
             SoundManager.Instance.ToggleMusicVolum() :-1;
-		if (isToggle_SpriteIndex >= 0)
+		if (spriteIndex >= 0)
         {
-			musicBTN.GetComponent<Image>().sprite = musicOfOnSprites[isToggle_SpriteIndex];
-			music2BTN.GetComponent<Image>().sprite = musicOfOnSprites[isToggle_SpriteIndex];
+			musicBTN.GetComponent<Image>().sprite = musicOfOnSprites[spriteIndex];
+			music2BTN.GetComponent<Image>().sprite = musicOfOnSprites[spriteIndex];
 
         }
-        else if (isToggle_SpriteIndex == -1)
+        else if (spriteIndex == -1)
 
         {
 			// Sprite 1 is the "on" icon and sprite 0 is the "off" icon. Both copies of the button
@@ -364,8 +364,8 @@ public class HUD : MonoBehaviour
 		}
         else
         {
-			musicBTN.GetComponent<Image>().sprite = musicOfOnSprites[isToggle_SpriteIndex];
-			music2BTN.GetComponent<Image>().sprite = musicOfOnSprites[isToggle_SpriteIndex];
+			musicBTN.GetComponent<Image>().sprite = musicOfOnSprites[spriteIndex];
+			music2BTN.GetComponent<Image>().sprite = musicOfOnSprites[spriteIndex];
 		}
 	}
 
@@ -374,15 +374,15 @@ public class HUD : MonoBehaviour
         SoundManager.Instance.PlaySound(0);
 
         //TOGGLE SOUND VOLUM.....
-        int isToggle_SpriteIndex = isToggleRequrired ? 
+        int spriteIndex = isToggleRequrired ? 
             SoundManager.Instance.ToggleSoundVolum() :-1;
-		if (isToggle_SpriteIndex >= 0)
+		if (spriteIndex >= 0)
         {
-			soundBTn.GetComponent<Image>().sprite = soundOfOnSprites[isToggle_SpriteIndex];
-			sound2BTN.GetComponent<Image>().sprite = soundOfOnSprites[isToggle_SpriteIndex];
+			soundBTn.GetComponent<Image>().sprite = soundOfOnSprites[spriteIndex];
+			sound2BTN.GetComponent<Image>().sprite = soundOfOnSprites[spriteIndex];
 
         }
-        else if (isToggle_SpriteIndex == -1)
+        else if (spriteIndex == -1)
         {
 			soundBTn.GetComponent<Image> ().sprite = soundOfOnSprites [SoundManager.Instance.isSoundOnOff () ? 1 : 0];
 			sound2BTN.GetComponent<Image> ().sprite = soundOfOnSprites [SoundManager.Instance.isSoundOnOff () ? 1 : 0];
@@ -390,8 +390,8 @@ public class HUD : MonoBehaviour
 		}
         else
         {
-			soundBTn.GetComponent<Image>().sprite = soundOfOnSprites[isToggle_SpriteIndex];
-			sound2BTN.GetComponent<Image>().sprite = soundOfOnSprites[isToggle_SpriteIndex];
+			soundBTn.GetComponent<Image>().sprite = soundOfOnSprites[spriteIndex];
+			sound2BTN.GetComponent<Image>().sprite = soundOfOnSprites[spriteIndex];
 		}
 
 	}

@@ -24,9 +24,9 @@ public class Loading : MonoBehaviour
 
 	}
 
-	IEnumerator LevelCoroutine(int levelName)
+	IEnumerator LevelCoroutine(int sceneIndex)
 	{
-		AsyncOperation async = SceneManager.LoadSceneAsync(levelName);
+		AsyncOperation async = SceneManager.LoadSceneAsync(sceneIndex);
 		async.allowSceneActivation = true;
 
         while (!async.isDone) //waiting for scene to load, async.isDone means 100% completed

@@ -324,13 +324,13 @@ public class MainMenus : MonoBehaviour
         SoundManager.Instance.PlaySound(0);
 
         // TOGGLE MUSIC VOLUM....
-        int isToggle_SpriteIndex = isToggleRequrired ?
+        int spriteIndex = isToggleRequrired ?
             SoundManager.Instance.ToggleMusicVolum() :-1;
 		// A toggle result is used directly as the sprite index. -1 shows the current state, where
 		// 1 is on and 0 is off.
-		if (isToggle_SpriteIndex >= 0)
+		if (spriteIndex >= 0)
         {
-			musicBTN.GetComponent<Image>().sprite = musicOfOnSprites[isToggle_SpriteIndex];
+			musicBTN.GetComponent<Image>().sprite = musicOfOnSprites[spriteIndex];
 
         }
         else
@@ -344,11 +344,11 @@ public class MainMenus : MonoBehaviour
         SoundManager.Instance.PlaySound(0);
 
         //TOGGLE SOUND VOLUM.....
-        int isToggle_SpriteIndex = isToggleRequrired ? 
+        int spriteIndex = isToggleRequrired ? 
             SoundManager.Instance.ToggleSoundVolum() :-1;
-		if (isToggle_SpriteIndex >= 0)
+		if (spriteIndex >= 0)
         {
-			soundBTN.GetComponent<Image>().sprite = soundOfOnSprites[isToggle_SpriteIndex];
+			soundBTN.GetComponent<Image>().sprite = soundOfOnSprites[spriteIndex];
         }
         else
         {

@@ -18,7 +18,7 @@ public class MyCoroutine : MonoBehaviour
 	public GameObject arrow;
 	public List<int> randomNumbersList;
 	public GameObject[] parkingLot;
-	GameObject obj;
+	GameObject spawnedParkingLot;
 	int previous;
 	public bool[] myRandomList = new bool[10];
 	bool checkRandom;
@@ -89,66 +89,66 @@ public class MyCoroutine : MonoBehaviour
 			case 1:
 				myPopUpText.text += strPopUp [0];
 				Debug.Log ("Parking Lot Name" + parkingLot [0].name);
-				// Spawns a copy at the template's own position, and obj keeps only the latest copy
-				// for ParkingLotDisable.
-				obj = Instantiate (parkingLot [0], parkingLot [0].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				// Spawns a copy at the template's own position, and spawnedParkingLot keeps only the
+				// latest copy for ParkingLotDisable.
+				spawnedParkingLot = Instantiate (parkingLot [0], parkingLot [0].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				break;
 			case 2:
 				myPopUpText.text += strPopUp [1];
-				obj = Instantiate (parkingLot [1], parkingLot [1].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [1], parkingLot [1].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				final_1.SetActive (true);
-				Debug.Log ("My GameObject nam is: "+obj.name);
+				Debug.Log ("My GameObject nam is: "+spawnedParkingLot.name);
 				break;
 			case 3:
 				myPopUpText.text += strPopUp [2];
-				obj = Instantiate (parkingLot [2], parkingLot [2].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [2], parkingLot [2].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				lea_1.SetActive (true);
-				Debug.Log ("My GameObject nam is: "+obj.name);
+				Debug.Log ("My GameObject nam is: "+spawnedParkingLot.name);
 				break;
 			case 4:
 				myPopUpText.text += strPopUp [3];
-				obj = Instantiate (parkingLot [3], parkingLot [3].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [3], parkingLot [3].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				jany_1.SetActive (true);
 				break;
 			case 5:
 				myPopUpText.text += strPopUp [4];
-				obj = Instantiate (parkingLot [4], parkingLot [4].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [4], parkingLot [4].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				break;
 			case 6:
 				myPopUpText.text += strPopUp [5];
-				obj = Instantiate (parkingLot [5], parkingLot [5].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [5], parkingLot [5].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				break;
 			case 7:
 				myPopUpText.text += strPopUp [6];
-				obj = Instantiate (parkingLot [6], parkingLot [6].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [6], parkingLot [6].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				break;
 			case 8:
 				myPopUpText.text += strPopUp [7];
-				obj = Instantiate (parkingLot [7], parkingLot [7].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [7], parkingLot [7].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				break;
 			case 9:
 				myPopUpText.text += strPopUp [8];
-				obj = Instantiate (parkingLot [8], parkingLot [8].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [8], parkingLot [8].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				break;
 			case 10:
 				myPopUpText.text += strPopUp [9];
-				obj = Instantiate (parkingLot [9], parkingLot [9].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [9], parkingLot [9].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				break;
 			case 11:
 			Debug.Log ("In game start");
 				myPopUpText.text += strPopUp [10];
-				obj = Instantiate (parkingLot [10], parkingLot [10].transform.position, Quaternion.identity);
-				obj.SetActive (true);
+				spawnedParkingLot = Instantiate (parkingLot [10], parkingLot [10].transform.position, Quaternion.identity);
+				spawnedParkingLot.SetActive (true);
 				break;
 			default:				
 				break;
@@ -277,9 +277,9 @@ public class MyCoroutine : MonoBehaviour
 	/// </summary>
 	public void ParkingLotDisable()
 	{
-		// A spawned spot with a job outside 1 to 4 and 11 returns here. When obj is still null it
-		// falls through to the branches below.
-		if (obj != null && randomNumber!=11 && randomNumber !=1 && randomNumber != 2 && randomNumber != 3 && randomNumber != 4 ) 
+		// A spawned spot with a job outside 1 to 4 and 11 returns here. When spawnedParkingLot is
+		// still null it falls through to the branches below.
+		if (spawnedParkingLot != null && randomNumber!=11 && randomNumber !=1 && randomNumber != 2 && randomNumber != 3 && randomNumber != 4 ) 
 		{
 			return;
 		}
@@ -292,21 +292,21 @@ public class MyCoroutine : MonoBehaviour
 			}
 			else if (randomNumber == 2)
 			{
-				obj.SetActive (false);
+				spawnedParkingLot.SetActive (false);
 				Invoke ("Conversation", 2f);
 				checkRandom = true;
 				return;
 			}
 			else if (randomNumber == 3)
 			{
-				obj.SetActive (false);
+				spawnedParkingLot.SetActive (false);
 				Invoke ("ConversationLea", 2f);
 				checkRandom = true;
 				return;
 			}
 			else if (randomNumber == 4)
 			{
-				obj.SetActive (false);
+				spawnedParkingLot.SetActive (false);
 				Invoke ("ConversationJany", 2f);
 				checkRandom = true;
 				return;

@@ -14,7 +14,7 @@ public class MyTrafficController : MonoBehaviour
 	private WaitForSeconds footPathDelay;
 	private Vector3 trafficDumyPath = new Vector3 (0, 0, 0);
 	private Vector3 pathPos;
-	private WaitForSeconds tempDelay = new WaitForSeconds (0.15f);
+	private WaitForSeconds moveDelay = new WaitForSeconds (0.15f);
 
 	void Start ()
 	{
@@ -57,7 +57,7 @@ public class MyTrafficController : MonoBehaviour
 					traffic.GetComponent<NavMeshAgent> ().SetDestination (traffic.GetChild (0).position);
 				}
 				// Spaces the moves 0.15 s apart.
-				yield return tempDelay;
+				yield return moveDelay;
 			}
 		}
 		yield return footPathDelay;

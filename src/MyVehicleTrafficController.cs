@@ -10,14 +10,14 @@ public class MyVehicleTrafficController : MonoBehaviour
 	public Transform currentVehicle;
 	public float DelayForFootPathTraffic = 5;
 	public float distanceBWFootPathTrafficAndVehicle = 20;
-	private WaitForSeconds footPathDelay;
+	private WaitForSeconds trafficDelay;
 	private Vector3 trafficDumyPath = new Vector3 (0, 0, 0);
-	private WaitForSeconds tempDelay = new WaitForSeconds (0.15f);
+	private WaitForSeconds moveDelay = new WaitForSeconds (0.15f);
 
 	void Start ()
 	{
-		footPathDelay = new WaitForSeconds (DelayForFootPathTraffic);
-		StartCoroutine (ManageFootPathTraffic ());
+		trafficDelay = new WaitForSeconds (DelayForFootPathTraffic);
+		StartCoroutine (ManageVehicleTraffic ());
 	}
 
 	void Update ()
@@ -25,7 +25,7 @@ public class MyVehicleTrafficController : MonoBehaviour
 		
 	}
 
-	IEnumerator ManageFootPathTraffic ()
+	IEnumerator ManageVehicleTraffic ()
 	{
 		foreach (Transform traffic in transform) {
 			if (Vector3.Distance (traffic.position, currentVehicle.position) > distanceBWFootPathTrafficAndVehicle) {
@@ -57,14 +57,14 @@ public class MyVehicleTrafficController : MonoBehaviour
 					// shared yaw.
 					traffic.LookAt( traffic.GetChild (0));
 				}
-				yield return tempDelay;
+				yield return moveDelay;
 			}
 		}
 
-		yield return footPathDelay;
-		// Starts the next pass after footPathDelay, so the check repeats while this component
+		yield return trafficDelay;
+		// Starts the next pass after trafficDelay, so the check repeats while this component
 		// lives.
-		StartCoroutine (ManageFootPathTraffic ());
+		StartCoroutine (ManageVehicleTraffic ());
 	}
 
 	void LateUpdate ()

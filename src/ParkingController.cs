@@ -19,7 +19,7 @@ public class ParkingController : MonoBehaviour
 	private float currentStayTime;
 	private HUD mHUD;
 	public Collider myCollider;
-	private MyCoroutine myObj;
+	private MyCoroutine myCoroutine;
 	private bool done;
 
 	void OnEnable()
@@ -109,21 +109,21 @@ public class ParkingController : MonoBehaviour
 						child.gameObject.SetActive (false);
 					
 					Debug.Log ("Parking Completed");
-					myObj = FindObjectOfType<MyCoroutine> ();
-					if (myObj != null) {
-						myObj.ParkingLotDisable ();
+					myCoroutine = FindObjectOfType<MyCoroutine> ();
+					if (myCoroutine != null) {
+						myCoroutine.ParkingLotDisable ();
 						// done limits the counter toggle to once per spot. myCounter alternates
 						// between 0 and 1 across completed spots, so 1000 coins are added on every
 						// second spot.
 						if (!done) {
-							if (myObj.myCounter == 0) {
-								myObj.myCounter = 1;
+							if (myCoroutine.myCounter == 0) {
+								myCoroutine.myCounter = 1;
 								Debug.Log ("My Random Function jahan generate nahin hona chahye");
-								myObj.MyRandomNumber (true); 	
-							} else if (myObj.myCounter == 1) {
-								myObj.myCounter = 0;
+								myCoroutine.MyRandomNumber (true); 	
+							} else if (myCoroutine.myCounter == 1) {
+								myCoroutine.myCounter = 0;
 								Debug.Log ("My Random Function jahan generate ona chahye");
-								myObj.MyRandomNumber (false);
+								myCoroutine.MyRandomNumber (false);
 						
 								GameContants.coinsInHand +=1000;
 							}
