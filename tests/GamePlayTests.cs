@@ -5,7 +5,7 @@ using Xunit;
 public class GamePlayTests : Play
 {
 	[Fact]
-	public void J9_LevelStartPlacesTheChosenVehicleAndCreatesTheLayout()
+	public void LevelStartPlacesTheChosenVehicleAndCreatesTheLayout()
 	{
 		GameContants.currentLevel = 3;
 		GameContants.currentVehicle = 2;
@@ -22,7 +22,7 @@ public class GamePlayTests : Play
 	}
 
 	[Fact]
-	public void J10_StartingTheEngineShowsTheDrivingControls()
+	public void StartingTheEngineShowsTheDrivingControls()
 	{
 		InGame();
 		var car = Get<HUD>().currentLemo[0];
@@ -36,7 +36,7 @@ public class GamePlayTests : Play
 	}
 
 	[Fact]
-	public void J11_TheOpeningJobPopsUpAfterTenSecondsAndFreezesTime()
+	public void TheOpeningJobPopsUpAfterTenSecondsAndFreezesTime()
 	{
 		InGame();
 		Assert.DoesNotContain("PopUp", Do("wait 9.9"));
@@ -59,7 +59,7 @@ public class GamePlayTests : Play
 	}
 
 	[Fact]
-	public void J12_J13_ParkingOpensTheDoorsAndPassengersBoardThenLeave()
+	public void ParkingOpensTheDoorsAndPassengersBoardThenLeave()
 	{
 		Opening();
 		string spot = "ParkingLot11(Clone)";
@@ -105,7 +105,7 @@ public class GamePlayTests : Play
 	}
 
 	[Fact]
-	public void J14_ADropOffOfAPassengerJobOpensItsScenes()
+	public void ADropOffOfAPassengerJobOpensItsScenes()
 	{
 		Opening();
 		var jobs = Get<MyCoroutine>();
@@ -139,7 +139,7 @@ public class GamePlayTests : Play
 	}
 
 	[Fact]
-	public void J15_DialogsShowOneAtATimeAndLeadThroughLoading()
+	public void DialogsShowOneAtATimeAndLeadThroughLoading()
 	{
 		InGame();
 		Do("HUD.showLevelObjectiveDialogWithDelay 0", "wait 0.1");
@@ -173,7 +173,7 @@ public class GamePlayTests : Play
 	}
 
 	[Fact]
-	public void J16_DoorButtonsOpenAndCloseTheDoors()
+	public void DoorButtonsOpenAndCloseTheDoors()
 	{
 		InGame();
 		var car = Find("Car0");
@@ -192,7 +192,7 @@ public class GamePlayTests : Play
 	}
 
 	[Fact]
-	public void J17_GettingOutWorksOnlyWithTheMobileControllerType()
+	public void GettingOutWorksOnlyWithTheMobileControllerType()
 	{
 		InGame();
 		var exit = Find("Car0").GetComponent<RCC_EnterExitCar>();

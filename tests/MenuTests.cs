@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests : Play
 {
 	[Fact]
-	public void J1_OpeningTheGameReadsProgressAndKeepsTheManagers()
+	public void OpeningTheGameReadsProgressAndKeepsTheManagers()
 	{
 		var sound = SoundManager.Instance;
 		var menus = Get<MainMenus>();
@@ -38,7 +38,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J2_BrowsingVehiclesWrapsAndShowsLockAndPrice()
+	public void BrowsingVehiclesWrapsAndShowsLockAndPrice()
 	{
 		var menus = Get<MainMenus>();
 		Assert.Contains("Price \"2000\"", Do("MainMenus.PlayGame", "MainMenus.NextVehicle"));
@@ -55,7 +55,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J3_SelectingBuysALockedVehicleOrStartsWithAnOwnedOne()
+	public void SelectingBuysALockedVehicleOrStartsWithAnOwnedOne()
 	{
 		var menus = Get<MainMenus>();
 		GameContants.coinsInHand = 3000;
@@ -93,7 +93,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J4_PickingALevelShowsItWrapsAndFallsBackToTheUnlockedOne()
+	public void PickingALevelShowsItWrapsAndFallsBackToTheUnlockedOne()
 	{
 		var levels = Get<MainMenus>().levels.transform;
 		GameContants.UnlockedLevel = 1;
@@ -118,7 +118,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J5_BackClosesSettingsThenReturnsToTheMainMenuThenQuits()
+	public void BackClosesSettingsThenReturnsToTheMainMenuThenQuits()
 	{
 		Do("MainMenus.PlayGame");
 		Assert.False(Shown("mainMenu"));
@@ -150,7 +150,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J6_SettingsToggleSoundAndCarryTheControlModeIntoTheGame()
+	public void SettingsToggleSoundAndCarryTheControlModeIntoTheGame()
 	{
 		var sound = SoundManager.Instance;
 		var menus = Get<MainMenus>();
@@ -192,7 +192,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J7_LinksOpenTheirAddresses()
+	public void LinksOpenTheirAddresses()
 	{
 		Do("MainMenus.MoreGames", "MainMenus.RateUs");
 		Assert.Equal(1, Count("OpenURL " + GameContants.MoreGames));
@@ -204,7 +204,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J8_LoadingCyclesItsDotsUntilTheSceneIsIn()
+	public void LoadingCyclesItsDotsUntilTheSceneIsIn()
 	{
 		Do("MainMenus.SelectVehicle");
 		var texts = new List<string>();

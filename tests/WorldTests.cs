@@ -5,7 +5,7 @@ using Xunit;
 public class WorldTests : Play
 {
 	[Fact]
-	public void J18_TrafficStaysNearTheVehicleAndTheCityCarStopsForVehicles()
+	public void TrafficStaysNearTheVehicleAndTheCityCarStopsForVehicles()
 	{
 		InGame();
 		var holder = Find("Vehicles").transform;
@@ -45,7 +45,7 @@ public class WorldTests : Play
 	}
 
 	[Fact]
-	public void J19_TheParkingLotShowsAndHides()
+	public void TheParkingLotShowsAndHides()
 	{
 		InGame();
 		Do("ParkinLotShowHide.DisableParkingLot");
@@ -55,7 +55,7 @@ public class WorldTests : Play
 	}
 
 	[Fact]
-	public void J20_ButtonsSpinOnceAndDialogsSlideInAndOut()
+	public void ButtonsSpinOnceAndDialogsSlideInAndOut()
 	{
 		var button = Find("PlayButton").transform;
 		// The spin goes on while the game is paused.
@@ -74,7 +74,7 @@ public class WorldTests : Play
 	}
 
 	[Fact]
-	public void J21_FailAndCompleteSoundsMuteTheMusicUntilItIsPlayedAgain()
+	public void FailAndCompleteSoundsMuteTheMusicUntilItIsPlayedAgain()
 	{
 		var music = SoundManager.Instance.musicAudioSource;
 		var sound = SoundManager.Instance.soundAudioSource;
@@ -94,7 +94,7 @@ public class WorldTests : Play
 	}
 
 	[Fact]
-	public void J22_PauseFailAndCompleteRotateTheAdNetworks()
+	public void PauseFailAndCompleteRotateTheAdNetworks()
 	{
 		InGame();
 		Do("HUD.showLevelPausedDialog", "HUD.showLevelFailedDialog", "HUD.showLevelCompleteDialog", "HUD.showLevelPausedDialog");
