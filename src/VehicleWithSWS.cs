@@ -59,9 +59,8 @@ public class VehicleWithSWS : MonoBehaviour
 	{
 		// While the car is not stopped, each stay call starts another resume coroutine.
 		if (!isVehicleStopped) {
-			isVehicleStopped = false;
 			StartCoroutine (VehicleStartAgain ());
-		} else if (isVehicleStopped && collider.tag == "VehicleTraffic") {
+		} else if (collider.tag == "VehicleTraffic") {
 
 			// After 5 s stuck against traffic, the car jumps back to its start waypoint.
 			stayTime += Time.deltaTime;
